@@ -22,8 +22,8 @@ namespace FendeNor.Document.SDK
 
             // The 30000 ms client ceiling caps the per-request Timeout; GetAsync defaults to 10000
             // ms, while POST requests set none and rely on this ceiling.
-            _restClient = new RestClient(new RestClientOptions { MaxTimeout = 30000 },
-                configureSerialization: s => s.UseNewtonsoftJson());
+            _restClient = new RestClient(new RestClientOptions { MaxTimeout = 30000 })
+                .UseNewtonsoftJson();
         }
 
         private RestClient GetClient()
