@@ -27,8 +27,9 @@ public class ClientTests
     static string Text(Result<byte[]> result)
     {
         Assert.Equal(ResultCode.Success, result.Code);
-        Assert.StartsWith("%PDF-", Encoding.Latin1.GetString(result.Data));
-        return Encoding.Latin1.GetString(result.Data);
+        var text = Encoding.Latin1.GetString(result.Data);
+        Assert.StartsWith("%PDF-", text);
+        return text;
     }
 
     [Fact]
