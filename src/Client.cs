@@ -62,10 +62,8 @@ namespace FendeNor.Document.SDK
 
         protected async Task<Result<T>> GetAsync<T>(string url, int timeout = 10 * 1000)
         {
-            Method method = Method.Get;
-            RestRequest req = new RestRequest($"{_options.Gateway}{url}", method)
+            RestRequest req = new RestRequest($"{_options.Gateway}{url}", Method.Get)
             {
-                Method = method,
                 Timeout = timeout
             };
             req.AddOrUpdateHeader("Authorization", _options.AuthKey);
@@ -74,11 +72,7 @@ namespace FendeNor.Document.SDK
         protected async Task<Result<T>> PostAsync<T>(string url, object data = null, Dictionary<string, string> headers = null)
         {
 
-            Method method = Method.Post;
-            RestRequest req = new RestRequest($"{_options.Gateway}{url}", method)
-            {
-                Method = method
-            };
+            RestRequest req = new RestRequest($"{_options.Gateway}{url}", Method.Post);
             if (headers != null)
             {
                 foreach (var header in headers)
